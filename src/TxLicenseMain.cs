@@ -304,6 +304,7 @@ namespace TxLicenseManager
 		{
 			host_name_textbox.Text = System.Environment.MachineName;
 			ethernet_textbox.Text = GetMACAddress();
+			CPU_textBox.Text = GetCPUId();
 			host_name_textbox.ReadOnly = true;
 			ethernet_textbox.ReadOnly = true;
 			CPU_textBox.ReadOnly = true;
