@@ -262,9 +262,7 @@ namespace TxLicenseManager
 				if(licenseServer == null)
 				{
 					licenseServer = new LicenseServer(this);
-					// ShowDialog blocks until the dialog closes, so the Location assignment below
-					// runs only after it returns.
-					licenseServer.ShowDialog();
+					licenseServer.Show();
 					licenseServer.Location = this.Location;
 				}
 				else
@@ -279,7 +277,7 @@ namespace TxLicenseManager
 				if(licenseFile == null)
 				{
 					licenseFile = new LicenseFile(this);
-					licenseFile.ShowDialog();
+					licenseFile.Show();
 					licenseFile.Location = this.Location;
 				}
 				else
