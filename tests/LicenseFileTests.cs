@@ -22,6 +22,11 @@ namespace TxLicenseManager.Tests
             return Directory.CreateDirectory(Path.Combine(home, name)).FullName;
         }
 
+        private static string[] Shown(Form page)
+        {
+            return page.Controls.Cast<Control>().Where(c => c.Visible && !(c is Label)).Select(c => c.Name).OrderBy(n => n).ToArray();
+        }
+
         [Fact]
         public void BrowsePutsTheFolderChosenInTheDialogIntoTheBox()
         {
@@ -59,7 +64,7 @@ namespace TxLicenseManager.Tests
             Wizard.Run(async main =>
             {
                 LicenseFile page = await Wizard.Next<LicenseFile>(main);
-                shown = page.Controls.Cast<Control>().Where(c => c.Visible && !(c is Label)).Select(c => c.Name).OrderBy(n => n).ToArray();
+                shown = Shown(page);
                 box = Wizard.Find<TextBox>(page, "Current_dir_textBox").Text;
                 readOnly = Wizard.Find<TextBox>(page, "Current_dir_textBox").ReadOnly;
                 finish = Wizard.Find<Button>(page, "LicenseFile_finish").Enabled;
@@ -77,17 +82,19 @@ namespace TxLicenseManager.Tests
             string current = Folder("current");
             TestRegistry.Set(Registry.LocalMachine, TestRegistry.Flexlm, TestRegistry.Value, current);
             string[] shown = null;
-            TextBox box = null;
+            string box = null;
+            bool readOnly = false;
             Wizard.Run(async main =>
             {
                 LicenseFile page = await Wizard.Next<LicenseFile>(main);
-                shown = page.Controls.Cast<Control>().Where(c => c.Visible && !(c is Label)).Select(c => c.Name).OrderBy(n => n).ToArray();
-                box = Wizard.Find<TextBox>(page, "Current_dir_textBox");
+                shown = Shown(page);
+                box = Wizard.Find<TextBox>(page, "Current_dir_textBox").Text;
+                readOnly = Wizard.Find<TextBox>(page, "Current_dir_textBox").ReadOnly;
                 main.Close();
             });
             Assert.Equal(new[] { "Choose_dir_radioButton", "Choose_dir_textBox", "Current_dir_radioButton", "Current_dir_textBox", "LicenseFile_back", "LicenseFile_browse2", "LicenseFile_cancel", "LicenseFile_finish" }, shown);
-            Assert.Equal(current, box.Text);
-            Assert.True(box.ReadOnly);
+            Assert.Equal(current, box);
+            Assert.True(readOnly);
         }
 
         [Fact]

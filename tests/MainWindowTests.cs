@@ -31,16 +31,18 @@ namespace TxLicenseManager.Tests
             NetworkInterface adapter = NetworkInterface.GetAllNetworkInterfaces().First(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback
                 && n.OperationalStatus == OperationalStatus.Up && n.GetIPProperties().UnicastAddresses.Count > 0);
             string[] names = { "host_name_textbox", "ethernet_textbox", "CPU_textBox", "WIBU_textBox" };
-            TextBox[] boxes = null;
+            string[] texts = null;
+            bool[] readOnly = null;
             Wizard.Run(async main =>
             {
-                boxes = names.Select(name => Wizard.Find<TextBox>(main, name)).ToArray();
+                texts = names.Select(name => Wizard.Find<TextBox>(main, name).Text).ToArray();
+                readOnly = names.Select(name => Wizard.Find<TextBox>(main, name).ReadOnly).ToArray();
                 main.Close();
             });
-            Assert.Equal(Environment.MachineName, boxes[0].Text);
-            Assert.Equal(adapter.GetPhysicalAddress().ToString(), boxes[1].Text);
-            Assert.NotEqual("", boxes[2].Text);
-            Assert.All(boxes, box => Assert.True(box.ReadOnly));
+            Assert.Equal(Environment.MachineName, texts[0]);
+            Assert.Equal(adapter.GetPhysicalAddress().ToString(), texts[1]);
+            Assert.NotEqual("", texts[2]);
+            Assert.Equal(new[] { true, true, true, true }, readOnly);
         }
 
         [Fact]
