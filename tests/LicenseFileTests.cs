@@ -9,7 +9,6 @@ namespace TxLicenseManager.Tests
 {
     public class LicenseFileTests
     {
-        private static readonly Utilities utilities = new Utilities();
         private readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
         public LicenseFileTests()
@@ -132,9 +131,7 @@ namespace TxLicenseManager.Tests
                 await Wizard.Click(page, "LicenseFile_finish");
             });
             Assert.True(ended);
-            Assert.Equal(utilities.IsAdmin() ? other : Path.Combine(home, "current"), TestRegistry.Get(Registry.LocalMachine, TestRegistry.Flexlm));
-            Assert.Equal(utilities.IsVista() ? other : null, TestRegistry.Get(Registry.CurrentUser, TestRegistry.Flexlm));
-            Assert.Equal(utilities.Is64bit() && utilities.IsAdmin() ? other : null, TestRegistry.Get(Registry.LocalMachine, TestRegistry.FlexlmWow));
+            TestRegistry.AssertWritten(other, Path.Combine(home, "current"));
         }
     }
 }

@@ -115,10 +115,7 @@ namespace TxLicenseManager.Tests
             Assert.Contains("\nFirst server: hostA@27000\n", confirmation);
             Assert.Contains("\nSecond server: hostB@27005    [old: hostB@27001]\n", confirmation);
             Assert.Contains("\nThird server: hostC@27006\n", confirmation);
-            string written = "27000@hostA;27005@hostB;27006@hostC";
-            Assert.Equal(utilities.IsAdmin() ? written : "27000@hostA;27001@hostB", TestRegistry.Get(Registry.LocalMachine, TestRegistry.Flexlm));
-            Assert.Equal(utilities.IsVista() ? written : null, TestRegistry.Get(Registry.CurrentUser, TestRegistry.Flexlm));
-            Assert.Equal(utilities.Is64bit() && utilities.IsAdmin() ? written : null, TestRegistry.Get(Registry.LocalMachine, TestRegistry.FlexlmWow));
+            TestRegistry.AssertWritten("27000@hostA;27005@hostB;27006@hostC", "27000@hostA;27001@hostB");
         }
 
         [Fact]

@@ -226,5 +226,17 @@ namespace TxLicenseManager.Tests
             RegistryKey opened = hive.OpenSubKey(key);
             return opened == null ? null : (string)opened.GetValue(Value);
         }
+
+        /// <summary>
+        /// Checks that Finish wrote the value under each key the code names, where its conditions
+        /// (Utilities.IsAdmin, IsVista, Is64bit) let it write, and left HKLM's old value otherwise.
+        /// </summary>
+        public static void AssertWritten(string written, string before)
+        {
+            Utilities utilities = new Utilities();
+            Assert.Equal(utilities.IsAdmin() ? written : before, Get(Registry.LocalMachine, Flexlm));
+            Assert.Equal(utilities.IsVista() ? written : null, Get(Registry.CurrentUser, Flexlm));
+            Assert.Equal(utilities.Is64bit() && utilities.IsAdmin() ? written : null, Get(Registry.LocalMachine, FlexlmWow));
+        }
     }
 }
