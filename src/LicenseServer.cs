@@ -510,13 +510,13 @@ namespace TxLicenseManager
             if (found && tecno_license_file.Contains("@"))
             {
                 //Split to diffrent servers
-                string[] TzlogReader_array = tecno_license_file.Split(";".ToCharArray());
+                string[] serversArray = tecno_license_file.Split(";".ToCharArray());
                 string[] servPortArray = null;
 
-                if (TzlogReader_array.Length > 0)
+                if (serversArray.Length > 0)
                 {
                     //split first server details
-                    servPortArray = TzlogReader_array[0].Split("@".ToCharArray());
+                    servPortArray = serversArray[0].Split("@".ToCharArray());
                     if (servPortArray.Length > 1)
                     {
                         server1 = servPortArray[1];
@@ -526,20 +526,20 @@ namespace TxLicenseManager
                 // Each entry is split as "port@server", so index 0 is the port and index 1 the
                 // server; an entry without "@" is skipped and leaves that slot empty. Entries past
                 // the third are ignored.
-                if (TzlogReader_array.Length > 1)
+                if (serversArray.Length > 1)
                 {
                     //split second server details
-                    servPortArray = TzlogReader_array[1].Split("@".ToCharArray());
+                    servPortArray = serversArray[1].Split("@".ToCharArray());
                     if (servPortArray.Length > 1)
                     {
                         server2 = servPortArray[1];
                         port2 = servPortArray[0];
                     }
                 }
-                if (TzlogReader_array.Length > 2)
+                if (serversArray.Length > 2)
                 {
                     //split third server details
-                    servPortArray = TzlogReader_array[2].Split("@".ToCharArray());
+                    servPortArray = serversArray[2].Split("@".ToCharArray());
                     if (servPortArray.Length > 1)
                     {
                         server3 = servPortArray[1];
