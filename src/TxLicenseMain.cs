@@ -345,7 +345,6 @@ namespace TxLicenseManager
 		public string GetCPUId()
 		{
 			string cpuId = string.Empty;
-			string tempString = string.Empty;
 			System.Management.ManagementClass mc  = new System.Management.ManagementClass("Win32_Processor");
 			System.Management.ManagementObjectCollection moc = mc.GetInstances();
 

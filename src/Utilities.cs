@@ -217,7 +217,6 @@ namespace TxLicenseManager
 			AppDomain.CurrentDomain.SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
 
 			WindowsPrincipal principal = (WindowsPrincipal)Thread.CurrentPrincipal; 
-			WindowsIdentity identity = (WindowsIdentity)principal.Identity;
 			// With UAC, an administrator running without elevation is reported as not in the role.
 			result = principal.IsInRole(WindowsBuiltInRole.Administrator);
 			return result;
